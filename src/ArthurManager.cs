@@ -213,8 +213,8 @@ public class ArthurManager : MonoBehaviour
 			audio.Play();
 			break;
 		case END:
-			// point counts wins minus one, so point < 3 means fewer than four rounds won.
-			if (point < 3){
+			// point counts wins minus one, so point < 2 means fewer than three rounds won.
+			if (point < 2){
 				arthur.GetComponent<Animator>().SetTrigger("Sad");
 				StartCoroutine (Anim (1.0f));
 			}else{
