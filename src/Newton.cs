@@ -37,7 +37,7 @@ public class Newton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Freezes all movement until idle passes, used for the 3 s pause after a miss.
+		// Freezes all movement until idle passes, used for the 3 s pause after an object lands.
 		if(Time.time < idle)
 			return;
 		NewtonManager nm = FindObjectOfType<NewtonManager>();
@@ -56,7 +56,7 @@ public class Newton : MonoBehaviour {
 		default :
 			break;
 		}
-		if(state == RUNNING_LEFT || state == RUNNING_RIGHT || state == LOSE_OUTING)
+		if(state == RUNNING_LEFT || state == RUNNING_RIGHT || state == LOSE_OUTING || state == WIN_OUTING)
 		{
 
 			Vector2 pos = transform.position;
@@ -106,6 +106,7 @@ public class Newton : MonoBehaviour {
 		if(other.gameObject.name == "Apple")
 		{
 			GetComponent<Animator>().SetTrigger("Happy");
+			idle = Time.time + 3.0f;
 			state = WIN_OUTING;
 			nm.state = NewtonManager.WIN;
 			audio.Play();
@@ -128,14 +129,11 @@ public class Newton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After a win, reuses the LOSE_OUTING walk to exit right.
+	/// After a win and the 3 s pause, sends the WIN_OUTING walk off to the right.
 	/// </summary>
 	public IEnumerator GetOut(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		NewtonManager nm = FindObjectOfType<NewtonManager>();
-		state = LOSE_OUTING;		
-		nm.state = NewtonManager.LOSE;
 		target_x = 6.4f + sprite_width;
 	}
 	
