@@ -215,7 +215,7 @@ public class GameTests
 	public void DegaulleIgnoresAnAnswerWhileAReplyPlays()
 	{
 		var output = Play("load Degaulle", "click Oui", "click Non", "wait 1");
-		Assert.Single(output.Split('\n').Where(l => l.Contains("log:")));
+		Assert.Single(output.Split('\n'), l => l.Contains("log:"));
 	}
 
 	[Fact]
