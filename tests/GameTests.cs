@@ -173,9 +173,10 @@ public class GameTests
 	[Fact]
 	public void ArthurTwoStepRoundNeedsBothKeysReleased()
 	{
-		var output = Play("load Arthur", "wait 7.2", "wait 6.2", "key S D", "release S", "key F", "wait 3");
+		var output = Play("load Arthur", "wait 15.2", "key S D", "release S", "key F", "wait 3");
+		Assert.Contains("[15.06] Order: text \"S+D  F\"", output);
+		Assert.Contains("[18.10] Manager: plays round_lost", output);
 		Assert.DoesNotContain("Light1", output);
-		Assert.Contains("Order: text \"S+D  F\"", output);
 	}
 
 	[Theory]
