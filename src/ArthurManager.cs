@@ -119,6 +119,8 @@ public class ArthurManager : MonoBehaviour
 			}else{
 				roundStartTime = Time.time;
 				step = 0;
+				// A round lost halfway leaves latched presses or the release wait behind; clear them.
+				t1_pressed = false; t2_pressed = false; waitForRelease = false;
 				state = WAITING_KEYS;
 				string key = codes[round, 0] + "+" + codes[round, 1];
 				// Steps after the first are separated by two spaces; a None second key shows a

@@ -26,10 +26,11 @@ public class Bateau : MonoBehaviour {
 		if (co.gameObject.name == "collider_eau"
 		    && GameObject.Find("tete_archimede") != null 
 		    && GameObject.Find("tete_archimede").GetComponent<Archimede>().awake
-		    && !GameObject.Find("tete_archimede").GetComponent<Archimede>().dead)
+		    && !GameObject.Find("tete_archimede").GetComponent<Archimede>().dead
+		    && !ohyeahbegin)
 		{
-			// Each water contact starts both coroutines again, so repeated splashes can run the
-			// ending and the score increment more than once.
+			// ohyeahbegin is set by the first contact, so later splashes do not start the ending
+			// again.
 			StartCoroutine(MyLoadLevel (5.0f));
 			StartCoroutine(Anim (5.0f));
 		}
@@ -43,7 +44,7 @@ public class Bateau : MonoBehaviour {
 		GameObject.Find("tete_archimede").GetComponent<SpriteRenderer>().sprite = eurekaArchimede;
 		Vector3 vec = GameObject.Find("archi_water").transform.position;
 		GameObject.Find("archi_water").transform.position = new Vector3(vec.x, -0.08f,vec.z);
-		// Guards only the cheer sound, not the score increment below.
+		// Set on the first contact; OnCollisionEnter2D checks it so the ending runs once.
 		if (ohyeahbegin == false)
 		{
 			ohyeahbegin = true;

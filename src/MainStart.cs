@@ -48,10 +48,13 @@ public class MainStart : MonoBehaviour {
 				GameObject.Find ("root_ATRENDEMOUS").transform.FindChild ("Text").gameObject.SetActive (false);
 				GameObject.Find ("root_BUT").transform.FindChild ("Text").gameObject.SetActive (false);
 				GameObject.Find ("root_WHAT").transform.FindChild ("Text").gameObject.SetActive (false);
-				// Intro deactivates root_TOULOUSE after 2 s, and Find does not return inactive
-				// objects, so it is null-checked here.
+				// Intro deactivates root_TOULOUSE and Background and darkens the camera after 2 s,
+				// and Find does not return inactive objects, so those two are null-checked here.
 				if(GameObject.Find ("root_TOULOUSE") != null)
 					GameObject.Find ("root_TOULOUSE").SetActive (false);
+				if(GameObject.Find ("Background") != null)
+					GameObject.Find ("Background").SetActive (false);
+				GameObject.Find ("Main Camera").GetComponent<Camera> ().backgroundColor = new Color (0, 0, 0);
 				GameObject.Find ("root_NOW").transform.FindChild ("Text").gameObject.SetActive (false);
 				// Stop the sequence so it does not reshow texts or replay the sound after the
 				// skip.

@@ -90,7 +90,8 @@ public class GameTests
 	[Fact]
 	public void SoapThenBoatGivesTheEureka()
 	{
-		var output = Play("load Archimede", "hit savon tete_archimede", "hit bateau collider_eau", "wait 9");
+		var output = Play("load Archimede", "hit savon tete_archimede", "hit bateau collider_eau", "wait 1", "hit bateau collider_eau", "wait 8");
+		Assert.DoesNotContain("error", output);
 		Assert.Contains("tete_archimede: sprite archimede_awake", output);
 		Assert.Contains("archi_zzzzzz: hidden", output);
 		Assert.Contains("tete_archimede: sprite archimede_eureka", output);
@@ -164,10 +165,11 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ArthurRoundLeftAloneIsLost()
+	public void ArthurRoundLostHalfwayCarriesNothingOver()
 	{
-		var output = Play("load Arthur", "wait 6.6");
+		var output = Play("load Arthur", "wait 4.1", "key Q", "release Q", "wait 5.5", "key W", "wait 1");
 		Assert.Contains("[6.54] Manager: plays round_lost", output);
+		Assert.DoesNotContain("points", output);
 	}
 
 	[Fact]
