@@ -8,7 +8,7 @@ using System.Collections;
 public class Choice : MonoBehaviour {
 
 	private int phase;
-	private int ot;
+	private int hiddenChild;
 	private bool talk;
 	private int point;
 
@@ -40,8 +40,8 @@ public class Choice : MonoBehaviour {
 			return;
 		Debug.Log (id);
 		// Id 1 hides child 1; any other id hides child 0, the clicked answer.
-		ot = (id == 1) ? 1 : 0;
-		transform.GetChild (ot).renderer.enabled = false;
+		hiddenChild = (id == 1) ? 1 : 0;
+		transform.GetChild (hiddenChild).renderer.enabled = false;
 		talk = true;
 		StartCoroutine(FinishTalk(2.0f));
 		transform.parent.GetComponent<Animator>().SetTrigger("talk");
@@ -153,11 +153,11 @@ public class Choice : MonoBehaviour {
 		pluie.SetActive (false);
 		charles.SetActive (false);
 		mustache.SetActive (false);
-		transform.GetChild (ot).renderer.enabled = true;
+		transform.GetChild (hiddenChild).renderer.enabled = true;
 		// After the last phase the phase is not raised, keeping it inside the sprite arrays.
 		if (transform.GetChild(0).GetComponent<answer>().phase == 4)
 		{
-			if (ot == 1) {
+			if (hiddenChild == 1) {
 				this.transform.parent.GetComponent<Animator> ().SetTrigger ("endOk");
 			}else{
 				transform.renderer.enabled = false;
