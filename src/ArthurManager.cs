@@ -46,7 +46,7 @@ public class ArthurManager : MonoBehaviour
 		codes[2, 0] = KeyCode.S; codes[2, 1] = KeyCode.D; codes[2, 2] = KeyCode.F;
 		codes[3, 0] = KeyCode.T; codes[3, 1] = KeyCode.G; codes[3, 2] = KeyCode.C; codes[3, 3] = KeyCode.M;
 		codes[4, 0] = KeyCode.Space; codes[4, 1] = KeyCode.B;
-		// Round 4 step 1 is W alone, because codes[4,3] is C and both keys of a pair share a step.
+		// Round 4 has three steps: Space+B, then W+C, then T+Y.
 		codes[4, 2] = KeyCode.W;
 		codes[4, 3] = KeyCode.C; codes[4, 4] = KeyCode.T; codes[4, 5] = KeyCode.Y;
 		
@@ -143,7 +143,7 @@ public class ArthurManager : MonoBehaviour
 			// s >= 2 means step 0 is done, so its pair is drawn green; later steps follow the same
 			// rule.
 			if(s >= 2){
-				k = "<color=#00ff00>" + codes[round, 0].ToString() + "+" + codes[round, 1] + "</color>";
+				k = "<color=#00ff00>" + codes[round, 0] + "+" + codes[round, 1] + "</color>";
 			}else{
 				k = codes[round, 0] + "+" + codes[round, 1];
 			}
