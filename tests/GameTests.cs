@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the example's commands, as a player would, reading the lines the game prints.
+/// Each part of the game played through the example's commands, as a player would, reading the lines the game prints.
 /// </summary>
 public class GameTests
 {
